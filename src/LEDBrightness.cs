@@ -67,7 +67,7 @@ namespace Lextm.SharpSnmpLib.Objects
                     // they are written back.
                     if (Cgos.CgosFanGetInfo(_hCGOS, 0, faninfo))
                     {
-                        faninfo.dwOutMax = (uint)percent;
+                        faninfo.dwOutMax = percent;
                         Cgos.CgosFanSetLimits(_hCGOS, 0, faninfo);
                     }
                 }

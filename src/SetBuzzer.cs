@@ -60,9 +60,7 @@ namespace Lextm.SharpSnmpLib.Objects
                 // pin an output; other pins keep their direction.
                 if ((uiDirection & 0x01) == 0x01)
                 {
-                    Int32 inverter = unchecked((int)0xFFFFFFFE);
-                    uiDirection &= (uint)inverter;
-
+                    uiDirection &= 0xFFFFFFFE;
                 }
                 CgosClr.Cgos.CgosIOSetDirection(_hCGOS, 0, uiDirection);
 
@@ -73,8 +71,7 @@ namespace Lextm.SharpSnmpLib.Objects
                 {
                     if ((uiData & 0x01) == 0x01)
                     {
-                        Int32 inverter = unchecked((int)0xFFFFFFFE);
-                        uiData &= (uint)inverter;
+                        uiData &= 0xFFFFFFFE;
                     }
                 }
                 else
