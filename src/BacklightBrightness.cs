@@ -43,8 +43,7 @@ namespace Lextm.SharpSnmpLib.Objects
                     throw new ArgumentException("Invalid data type.", "value");
                 }
 
-                // A negative Integer32 wraps to a large uint here, so the range check below drops
-                // it instead of failing.
+                // A negative Integer32 throws an OverflowException here.
                 uint percent = Convert.ToUInt32(Convert.ToInt32(value.ToString()));
                 // Out-of-range values are ignored without an error, so the SET still appears to
                 // succeed.
